@@ -1,0 +1,6 @@
+namespace IPDirectorStationCleaner.ConfigurationSections
+{
+    public class FolderElement : ItemToDeleteElement
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace IPDirectorStationCleaner
+{
+    public enum DeleteMode
+    {
+        Delete,
+        Clean
+    }
+}

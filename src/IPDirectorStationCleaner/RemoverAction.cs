@@ -1,0 +1,8 @@
+namespace IPDirectorStationCleaner
+{
+    public enum RemoverAction
+    {
+        Uninstall,
+        Stop
+    }
+}

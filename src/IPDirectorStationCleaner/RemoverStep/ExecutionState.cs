@@ -1,0 +1,11 @@
+namespace IPDirectorStationCleaner.RemoverStep
+{
+    public enum ExecutionState
+    {
+        Waiting,
+        Running,
+        Failed,
+        Ok,
+        Warning
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace IPDirectorStationCleaner.RemoverStep
+{
+    public interface IRemoverStep
+    {
+        Guid Guid { get; }
+
+        string Description { get; }
+
+        StepState Execute();
+    }
+}

@@ -1,0 +1,8 @@
+namespace IPDirectorStationCleaner
+{
+    public enum SearchMode
+    {
+        Equals,
+        Contains
+    }
+}

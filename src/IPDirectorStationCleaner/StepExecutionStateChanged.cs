@@ -1,0 +1,4 @@
+namespace IPDirectorStationCleaner
+{
+    public delegate void StepExecutionStateChanged(StepExecutionStatusChangedEventArgs args);
+}

@@ -107,7 +107,7 @@ namespace IPDirectorStationCleaner.RemoverStep
                                 {
 
                                     Console.WriteLine(displayName.ToString());
-                                    if (displayName.ToString().Contains(appName))
+                                    if (m_searchMode == SearchMode.Contains ? displayName.ToString().Contains(appName) : displayName.ToString().Equals(appName))
                                     {
                                         m_logger.LogFormated("Application {0} will be deleted", displayName.ToString());
                                         yield return (string)key.GetValue(QUIET_UNINSTALL_KEY);

@@ -17,6 +17,7 @@ namespace IPDirectorStationCleaner.RemoverStep
 
         public override StepState Execute()
         {
+            m_logger.LogMessage(Description);
             try
             {
                 return KillAllProcessesByName();

@@ -20,6 +20,7 @@ namespace IPDirectorStationCleaner.RemoverStep
 
         public override StepState Execute()
         {
+            m_logger.LogMessage(Description);
             var processInfo = new ProcessStartInfo(GetFrameworkDirectory() + "aspnet_regiis.exe");
             processInfo.Arguments = "-pz " + QuoteArgument(m_keyName);
             processInfo.UseShellExecute = true;

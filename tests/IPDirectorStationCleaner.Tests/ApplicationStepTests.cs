@@ -38,6 +38,7 @@ namespace IPDirectorStationCleaner.Tests
         {
             var viewerPlus = Register("IpdTestViewerPlusKey", "IpdTestViewer Plus");
             var toolPro = Register("IpdTestToolProKey", "IpdTestTool Pro");
+            var toolLite = Register("IpdTestToolLiteKey", "IpdTestTool Lite");
             var equalsStep = m_Station.Step("Uninstall application \"IpdTestViewer\".");
             var containsStep = m_Station.Step("Uninstall application(s) which contain \"IpdTestTool\".");
             try
@@ -47,6 +48,7 @@ namespace IPDirectorStationCleaner.Tests
 
                 Assert.Equal(ExecutionState.Ok, containsStep.Execute().ExecutionState);
                 Assert.False(File.Exists(toolPro));
+                Assert.False(File.Exists(toolLite));
 
                 var viewer = Register("IpdTestViewerKey", "IpdTestViewer");
                 Assert.Equal(ExecutionState.Ok, equalsStep.Execute().ExecutionState);
@@ -55,7 +57,7 @@ namespace IPDirectorStationCleaner.Tests
             }
             finally
             {
-                foreach (var subKey in new[] { "IpdTestViewerPlusKey", "IpdTestToolProKey", "IpdTestViewerKey" })
+                foreach (var subKey in new[] { "IpdTestViewerPlusKey", "IpdTestToolProKey", "IpdTestToolLiteKey", "IpdTestViewerKey" })
                 {
                     Registry.LocalMachine.DeleteSubKeyTree(UNINSTALL_KEY_PATH + subKey, false);
                 }

@@ -26,7 +26,7 @@ namespace IPDirectorStationCleaner.Tests
             File.WriteAllText(Path.Combine(cache.FullName, "cached.bin"), "cache");
             cache.CreateSubdirectory("Thumbnails");
             File.WriteAllText(Path.Combine(m_Station.Root, "settings.xml"), "<settings />");
-            Registry.CurrentUser.CreateSubKey("Software\\IpdTestStation").Close();
+            Registry.CurrentUser.CreateSubKey("Software\\IpdTestStation\\Settings").Close();
             var logLength = File.Exists(m_Station.LogFilePath) ? new FileInfo(m_Station.LogFilePath).Length : 0;
             var events = new List<StepExecutionStatusChangedEventArgs>();
             StepExecutionStateChanged handler = events.Add;

@@ -111,7 +111,7 @@ namespace IPDirectorStationCleaner.RemoverStep
                                     {
                                         m_logger.LogFormated("Application {0} will be deleted", displayName.ToString());
                                         yield return (string)key.GetValue(QUIET_UNINSTALL_KEY);
-                                        break;
+                                        if (m_searchMode == SearchMode.Equals) break;
                                     }
 
                                 }

@@ -65,7 +65,7 @@ namespace IPDirectorStationCleaner.RemoverStep
 
                if (registryKey.OpenSubKey(finalPath) != null)
                {
-                    registryKey.DeleteSubKey(finalPath);
+                    registryKey.DeleteSubKeyTree(finalPath);
                     return new StepState(ExecutionState.Ok, "");
                }
 

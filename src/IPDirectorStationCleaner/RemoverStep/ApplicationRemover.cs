@@ -36,7 +36,7 @@ namespace IPDirectorStationCleaner.RemoverStep
 
                 var quietUninstallStrings = FindQuietUninstallStrings(m_applicationName, UNINSTALL_KEY_PATH_64).ToList();
                 quietUninstallStrings = quietUninstallStrings.Concat(FindQuietUninstallStrings(m_applicationName, UNINSTALL_KEY_PATH_32).ToList()).ToList();
-                if (quietUninstallStrings.Any(a => a != null))
+                if (quietUninstallStrings.Any(quietUninstallString => quietUninstallString != null))
                 {
                     foreach (var quietUninstallString in quietUninstallStrings)
                     {
@@ -89,33 +89,26 @@ namespace IPDirectorStationCleaner.RemoverStep
 
         private IEnumerable<string> FindQuietUninstallStrings(string appName, string uninstallKeypath)
         {
-            var top = Registry.LocalMachine;
-            top = top.OpenSubKey(uninstallKeypath);
-            if (top != null)
+            var uninstallKey = Registry.LocalMachine.OpenSubKey(uninstallKeypath);
+            if (uninstallKey != null)
             {
+                foreach (var subkeyName in uninstallKey.GetSubKeyNames())
                 {
-                    foreach (var subkeyName in top.GetSubKeyNames())
+                    var key = Registry.LocalMachine.OpenSubKey(uninstallKeypath + subkeyName);
+                    if (key != null)
                     {
-                        RegistryKey key = Registry.LocalMachine;
-                        if (key != null)
+                        object displayName = key.GetValue(DISPLAY_KEY);
+                        if (displayName != null)
                         {
-                            key = key.OpenSubKey(uninstallKeypath + subkeyName);
-                            if (key != null)
+
+                            Console.WriteLine(displayName.ToString());
+                            if (m_searchMode == SearchMode.Contains ? displayName.ToString().Contains(appName) : displayName.ToString().Equals(appName))
                             {
-                                object displayName = key.GetValue(DISPLAY_KEY);
-                                if (displayName != null)
-                                {
-
-                                    Console.WriteLine(displayName.ToString());
-                                    if (m_searchMode == SearchMode.Contains ? displayName.ToString().Contains(appName) : displayName.ToString().Equals(appName))
-                                    {
-                                        m_logger.LogFormated("Application {0} will be deleted", displayName.ToString());
-                                        yield return (string)key.GetValue(QUIET_UNINSTALL_KEY);
-                                        if (m_searchMode == SearchMode.Equals) break;
-                                    }
-
-                                }
+                                m_logger.LogFormated("Application {0} will be deleted", displayName.ToString());
+                                yield return (string)key.GetValue(QUIET_UNINSTALL_KEY);
+                                if (m_searchMode == SearchMode.Equals) break;
                             }
+
                         }
                     }
                 }
